@@ -61,8 +61,9 @@ namespace CJLibrary
                     registry.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new InstallException("添加IE右键菜单失败", ex);
             }
         }
 
@@ -76,9 +77,11 @@ namespace CJLibrary
             bool result = false;
             string[] subkeyNames;
             Microsoft.Win32.RegistryKey myKey = Microsoft.Win32.Registry.CurrentUser;
-            // Any exception thrown here is swallowed by the catch in RegistryIeContextMenu, so
-            // installation continues.
-            subkeyNames = myKey.OpenSubKey("SOFTWARE", true).GetSubKeyNames();
+            // Any exception thrown here is caught in RegistryIeContextMenu and rethrown as an
+            // InstallException, so the setup fails.
+            Microsoft.Win32.RegistryKey softwareKey = myKey.OpenSubKey("SOFTWARE", true);
+            subkeyNames = softwareKey.GetSubKeyNames();
+            softwareKey.Close();
             foreach (string keyName in subkeyNames)
             {
                 // This is an exact, case-sensitive string comparison.

@@ -35,9 +35,9 @@ namespace CJLibrary.Tests
         }
 
         [Fact]
-        public void InstallWithoutTargetDirWritesNoMenuEntry()
+        public void InstallWithoutTargetDirFailsWithoutMenuEntry()
         {
-            Install(null);
+            Assert.Throws<InstallException>(() => Install(null));
             Assert.Null(Registry.CurrentUser.OpenSubKey(MenuKey));
         }
 
