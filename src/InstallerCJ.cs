@@ -33,7 +33,6 @@ namespace CJLibrary
         //创建安装时覆盖>@Installer，它执行自定义安装操作。
         public override void Install(IDictionary stateSaver)
         {
-            string targetDirector = Context.Parameters["targetdir"];
             // The base installer runs first so its own steps are recorded in stateSaver before the
             // menu entry is written.
             base.Install(stateSaver);
